@@ -1,6 +1,6 @@
 namespace LightSwitchApplication.Implementation
 {
-    using System.Data.Objects;
+    using System.Data.Entity.Core.Objects;
     
     /// <summary>
     /// No Metadata Documentation available.
@@ -28,7 +28,7 @@ namespace LightSwitchApplication.Implementation
         /// <summary>
         /// Initialize a new ChartDatabaseData object.
         /// </summary>
-        public ChartDatabaseData(global::System.Data.EntityClient.EntityConnection connection) : 
+        public ChartDatabaseData(global::System.Data.Entity.Core.EntityClient.EntityConnection connection) : 
                 base(connection, "ChartDatabaseData")
         {
         }

@@ -2,7 +2,7 @@ namespace LightSwitchApplication.Implementation
 {
     using System;
     using System.CodeDom.Compiler;
-    using System.Data.Objects;
+    using System.Data.Entity.Core.Objects;
     using System.Diagnostics;
     using System.Reflection;
     using Microsoft.LightSwitch;

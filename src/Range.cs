@@ -2,7 +2,7 @@ namespace LightSwitchApplication.Implementation
 {
     using System;
     using System.CodeDom.Compiler;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Diagnostics;
     using System.Runtime.Serialization;
 
@@ -190,7 +190,7 @@ namespace LightSwitchApplication.Implementation
         {
             get
             {
-                return global::System.Data.Objects.DataClasses.StructuralObject.GetValidValue(this._RowVersion);
+                return global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.GetValidValue(this._RowVersion);
             }
             set
             {

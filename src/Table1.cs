@@ -1,7 +1,7 @@
 namespace LightSwitchApplication.Implementation
 {
     using System.CodeDom.Compiler;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Diagnostics;
     using System.Runtime.Serialization;
 

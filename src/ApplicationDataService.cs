@@ -1,0 +1,11 @@
+namespace LightSwitchApplication
+{
+    using Microsoft.LightSwitch;
+
+    /// <summary>
+    /// The ApplicationData data service.
+    /// </summary>
+    public class ApplicationDataService : IDataService
+    {
+    }
+}

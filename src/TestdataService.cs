@@ -1,0 +1,11 @@
+namespace LightSwitchApplication
+{
+    using Microsoft.LightSwitch;
+
+    /// <summary>
+    /// The Testdata data service.
+    /// </summary>
+    public class TestdataService : IDataService
+    {
+    }
+}
