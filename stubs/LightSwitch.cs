@@ -207,12 +207,16 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             foreach (ObjectStateEntry entry in this.Context.ObjectStateManager.GetObjectStateEntries(System.Data.Entity.EntityState.Added | System.Data.Entity.EntityState.Modified))
             {
                 ICreatedModifiedPropertiesImplementation entity = entry.Entity as ICreatedModifiedPropertiesImplementation;
-                if (entity != null && entry.State == System.Data.Entity.EntityState.Added)
+                if (entity == null)
+                {
+                    continue;
+                }
+                if (entry.State == System.Data.Entity.EntityState.Added)
                 {
                     entity.Created = now;
                     entity.CreatedBy = Environment.UserName;
                 }
-                else if (entity != null)
+                else
                 {
                     entity.Modified = now;
                     entity.ModifiedBy = Environment.UserName;

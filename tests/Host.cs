@@ -1,5 +1,6 @@
 // Joins the library as the host does: MEF composition, the exported factory, a data workspace a request.
 using System.ComponentModel.Composition.Hosting;
+using System.Linq;
 using System.Threading;
 using Microsoft.LightSwitch.Internal;
 
@@ -48,6 +49,11 @@ namespace LightSwitchApplication.Implementation.Tests
             implementation.ObjectContext.AddObject("Ranges", range);
             implementation.SaveChanges();
             return range;
+        }
+
+        public static Range FindRange(IDataServiceImplementation implementation, int id)
+        {
+            return ((ApplicationData)implementation.ObjectContext).Ranges.Single(range => range.Id == id);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace LightSwitchApplication.Implementation.Tests
             Assert.NotEmpty(first.RowVersion);
 
             IDataServiceImplementation editing = Host.Serve("ApplicationData");
-            Range edited = ((ApplicationData)editing.ObjectContext).Ranges.Single(range => range.Id == first.Id);
+            Range edited = Host.FindRange(editing, first.Id);
             edited.yName = 7;
             editing.SaveChanges();
             Assert.NotEqual(first.RowVersion, edited.RowVersion);

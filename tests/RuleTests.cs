@@ -46,12 +46,12 @@ namespace LightSwitchApplication.Implementation.Tests
             Assert.Null(added.Modified);
 
             IDataServiceImplementation editing = Host.Serve("ApplicationData");
-            Range edited = Find(editing, added.Id);
+            Range edited = Host.FindRange(editing, added.Id);
             edited.yName = 2;
             editing.SaveChanges();
             Assert.Equal(Environment.UserName, edited.ModifiedBy);
             Assert.True(edited.Modified >= added.Created);
-            Assert.Equal(added.Created, Find(Host.Serve("ApplicationData"), added.Id).Created);
+            Assert.Equal(added.Created, Host.FindRange(Host.Serve("ApplicationData"), added.Id).Created);
         }
 
         [Fact]
@@ -60,13 +60,13 @@ namespace LightSwitchApplication.Implementation.Tests
             Range added = Host.AddRange(1);
             IDataServiceImplementation first = Host.Serve("ApplicationData");
             IDataServiceImplementation second = Host.Serve("ApplicationData");
-            Range fresh = Find(first, added.Id);
-            Range stale = Find(second, added.Id);
+            Range fresh = Host.FindRange(first, added.Id);
+            Range stale = Host.FindRange(second, added.Id);
             fresh.yName = 2;
             first.SaveChanges();
             stale.yName = 3;
             Assert.Throws<OptimisticConcurrencyException>(() => second.SaveChanges());
-            Assert.Equal(2, Find(Host.Serve("ApplicationData"), added.Id).yName);
+            Assert.Equal(2, Host.FindRange(Host.Serve("ApplicationData"), added.Id).yName);
         }
 
         [Fact]
@@ -88,11 +88,6 @@ namespace LightSwitchApplication.Implementation.Tests
             range.Id = 4;
             range.RowVersion = new byte[] { 1 };
             Assert.Equal(new[] { "Id", "RowVersion" }, changes);
-        }
-
-        private static Range Find(IDataServiceImplementation implementation, int id)
-        {
-            return ((ApplicationData)implementation.ObjectContext).Ranges.Single(range => range.Id == id);
         }
 
         private static void AddTable(int id, string yName)
