@@ -1,6 +1,6 @@
 // Stand-in for the host runtime (the Microsoft.LightSwitch types that the application's files use).
 // It is not the runtime: it holds only the members that the application calls or overrides, and the
-// host's own part of the jobs (creating services and implementations, hosting entities, the save).
+// host's own part of the work (creating services and implementations, hosting entities, the save).
 
 namespace Microsoft.LightSwitch
 {

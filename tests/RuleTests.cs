@@ -10,7 +10,7 @@ using Xunit;
 namespace LightSwitchApplication.Implementation.Tests
 {
     /// <summary>
-    /// The rules, branches and error paths that the jobs rest on.
+    /// The rules, branches and error paths that the data sources rest on.
     /// </summary>
     public class RuleTests
     {

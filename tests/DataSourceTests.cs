@@ -12,9 +12,9 @@ using Xunit;
 namespace LightSwitchApplication.Implementation.Tests
 {
     /// <summary>
-    /// One test a job, through the library as the host joins it.
+    /// What each data source does, through the library as the host joins it.
     /// </summary>
-    public class JobTests
+    public class DataSourceTests
     {
         [Fact]
         public void FactoryCreatesEachDataServiceByType()
